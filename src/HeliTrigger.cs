@@ -4,7 +4,7 @@ public class HeliTrigger : MonoBehaviour {
 
 	/// <summary>
 	/// Even and odd level numbers both set the flag on LevelManager1, so entering does the same
-	/// thing for levels 0 to 15; any other level number does nothing.
+	/// thing for levels 0 to 15; above them the flag is set on LevelManager2, which runs those levels.
 	/// </summary>
 	void OnTriggerEnter(Collider col)
 	{
@@ -19,6 +19,10 @@ public class HeliTrigger : MonoBehaviour {
 			{
 			LevelManager1.inst.HeliReached = true;
 			}
+			else if(GameController._instance.Levelno > 15)
+			{
+			LevelManager2.inst.HeliReached = true;
+			}
 		}
 
 
@@ -32,14 +36,14 @@ public class HeliTrigger : MonoBehaviour {
 			// stay inside for the whole fill.
 			GameController._instance.parkingslider.gameObject.SetActive(false);
 			GameController._instance.parkingslider.fillAmount = 0;
-			// The flag is cleared only for these level numbers, split between the two managers;
-			// for other levels, leaving after entry keeps HeliReached set.
-			if(GameController._instance.Levelno == 0 ||GameController._instance.Levelno == 4 || GameController._instance.Levelno == 7 ||GameController._instance.Levelno == 10)
+			// The flag that entering set is cleared on the manager that runs the level: LevelManager1
+			// for levels 0 to 15, LevelManager2 above them.
+			if(GameController._instance.Levelno <= 15)
 			{
 				LevelManager1.inst.HeliReached = false;
 				print("enter");
 			}
-			else if(GameController._instance.Levelno == 1 ||GameController._instance.Levelno == 5 || GameController._instance.Levelno == 8 ||GameController._instance.Levelno == 11)
+			else
 			{
 				LevelManager2.inst.HeliReached = false;
 			}

@@ -96,9 +96,9 @@ public class LevelManager1 : MonoBehaviour {
     /// </summary>
     private void Helireachedfun() {
         
-        GameController._instance.parkingslider.gameObject.SetActive(true);
         if (HeliReached)
         {
+            GameController._instance.parkingslider.gameObject.SetActive(true);
             // At 60 fps one Update-driven call adds about 0.0067, so from Update alone the bar
             // passes 0.95 after about 2.4 s.
             GameController._instance.parkingslider.fillAmount += Time.deltaTime  * 0.4f;

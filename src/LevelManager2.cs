@@ -106,9 +106,9 @@ public class LevelManager2 : MonoBehaviour {
     }
     private void Helireachedfun()
     {
-        GameController._instance.parkingslider.gameObject.SetActive(true);
         if (HeliReached)
         {
+            GameController._instance.parkingslider.gameObject.SetActive(true);
             // Fill step and 0.95 threshold are the same as in LevelManager1, including the extra
             // self-scheduled calls.
             GameController._instance.parkingslider.fillAmount += Time.deltaTime * 0.4f;
