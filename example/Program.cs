@@ -80,21 +80,21 @@ public static class Host
     {
         var script = Script(words[0]);
         var type = script?.GetType();
-        var member = words.ElementAtOrDefault(1);
+        var member = words.ElementAtOrDefault(1) ?? "";
         var value = words.ElementAtOrDefault(2);
         if (script == null)
         {
             Console.WriteLine("No active " + words[0]);
         }
-        else if (type.GetMethod(member ?? "") is MethodInfo method)
+        else if (type.GetMethod(member) is MethodInfo method)
         {
             method.Invoke(script, method.GetParameters().Select(p => Value(value, p.ParameterType)).ToArray());
         }
-        else if (type.GetField(member ?? "") is FieldInfo field)
+        else if (type.GetField(member) is FieldInfo field)
         {
             field.SetValue(script, Value(value, field.FieldType));
         }
-        else if (type.GetProperty(member ?? "") is PropertyInfo property)
+        else if (type.GetProperty(member) is PropertyInfo property)
         {
             property.SetValue(script, Value(value, property.PropertyType));
         }

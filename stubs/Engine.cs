@@ -170,7 +170,7 @@ namespace UnityEngine.SceneManagement
             building = true;
             scenes[index]();
             building = false;
-            foreach (var go in objects.ToList()) go.Wake();
+            foreach (var root in objects.Where(g => g.transform.parent == null).ToList()) root.Wake();
         }
 
         /// <summary>Runs one frame of the given length; true when it ended by loading a scene.</summary>
