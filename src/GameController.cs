@@ -153,8 +153,8 @@ public class GameController : MonoBehaviour
         }
 
         // This check does not depend on timeon. Once the time is at or below zero, Fail is called
-        // on every frame, including frames while the game is frozen.
-        if (Gametime <= 0f)
+        // once: the loss panel that it shows ends the check.
+        if (Gametime <= 0f && !Panels[3].activeSelf)
         {
             Fail();
         }
@@ -665,9 +665,8 @@ public class GameController : MonoBehaviour
 
     }
     /// <summary>
-    /// Freezes the game and shows the loss panel. It can run many times for one loss, because
-    /// Update calls it on every frame after the time runs out. Each call sets the same panels again
-    /// and requests the ad again.
+    /// Freezes the game and shows the loss panel. Update calls it once, when the time runs out, and
+    /// the ad is requested then.
     /// </summary>
     public void Fail()
     {

@@ -43,8 +43,8 @@ public class LevelManager1 : MonoBehaviour {
             Helireachedfun();
         }
 
-        // This check runs every frame while bucketattached is true, so Invoke is scheduled again
-        // each frame and Complete can be called many times after the delay.
+        // This check runs every frame while bucketattached is true; waitcomplete is scheduled only
+        // when it is not already pending, so Complete is called once after the delay.
         if( GameController._instance.bucketattached   ) {
   
             for (int i = 0; i <= GameController._instance.Controls.Length - 1; i++)
@@ -54,7 +54,8 @@ public class LevelManager1 : MonoBehaviour {
             }
         
 
-            Invoke("waitcomplete",3.5f);
+            if (!IsInvoking("waitcomplete"))
+                Invoke("waitcomplete",3.5f);
         }
         // For the first Startanimtime seconds the intro plays. StartAnimcomp is called every frame
         // while camera 2 is not active, and again every frame once the time is used up and timeon
@@ -91,8 +92,8 @@ public class LevelManager1 : MonoBehaviour {
 		}
 
     /// <summary>
-    /// Called from Update every frame while HeliReached is set, and it schedules itself again every
-    /// 0.2 s, so the fill rate is more than 0.4 per second once those calls overlap.
+    /// Called from Update every frame while HeliReached is set, and it keeps one call of its own
+    /// pending 0.2 s ahead, which adds a little to the fill rate of 0.4 per second.
     /// </summary>
     private void Helireachedfun() {
         
@@ -102,14 +103,16 @@ public class LevelManager1 : MonoBehaviour {
             // At 60 fps one Update-driven call adds about 0.0067, so from Update alone the bar
             // passes 0.95 after about 2.4 s.
             GameController._instance.parkingslider.fillAmount += Time.deltaTime  * 0.4f;
-            Invoke("Helireachedfun", 0.2f);
+            if (!IsInvoking("Helireachedfun"))
+                Invoke("Helireachedfun", 0.2f);
         }
         // The threshold is 0.95, not 1, so rounding cannot keep the bar from finishing.
         if (GameController._instance.parkingslider.fillAmount > 0.95f)
         {
             // Clearing the flag first stops both the Update calls and the self-scheduled calls
-            // from adding more fill.
+            // from adding more fill; the pending call is dropped so it cannot run this block again.
             HeliReached = false;
+            CancelInvoke("Helireachedfun");
             Debug.Log("btn active");
             GameController._instance.Arrow.SetActive(false);
             GameController._instance.parkingslider.gameObject.SetActive(false);

@@ -48,8 +48,8 @@ public class LevelManager2 : MonoBehaviour {
         {
             Helireachedfun();
         }
-        // As in LevelManager1, this check runs every frame while it is true, so Invoke is
-        // scheduled again each frame.
+        // As in LevelManager1, this check runs every frame while it is true, and waitcomplete is
+        // scheduled only when it is not already pending.
         if (GameController._instance.timeon && !GameController._instance.bucketattached)
         {
 
@@ -61,7 +61,8 @@ public class LevelManager2 : MonoBehaviour {
             }
 
 
-            Invoke("waitcomplete", 3.5f);
+            if (!IsInvoking("waitcomplete"))
+                Invoke("waitcomplete", 3.5f);
         }
         if (animtime < Startanimtime && !GameController._instance.timeon)
         {
@@ -109,14 +110,16 @@ public class LevelManager2 : MonoBehaviour {
         if (HeliReached)
         {
             GameController._instance.parkingslider.gameObject.SetActive(true);
-            // Fill step and 0.95 threshold are the same as in LevelManager1, including the extra
-            // self-scheduled calls.
+            // Fill step and 0.95 threshold are the same as in LevelManager1, including the one
+            // self-scheduled call.
             GameController._instance.parkingslider.fillAmount += Time.deltaTime * 0.4f;
-            Invoke("Helireachedfun", 0.2f);
+            if (!IsInvoking("Helireachedfun"))
+                Invoke("Helireachedfun", 0.2f);
         }
         if (GameController._instance.parkingslider.fillAmount > 0.95f)
         {
             HeliReached = false;
+            CancelInvoke("Helireachedfun");
 
             GameController._instance.Arrow.SetActive(false);
             GameController._instance.parkingslider.gameObject.SetActive(false);

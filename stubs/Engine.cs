@@ -141,6 +141,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) => SceneManager.invokes.Add((this, methodName, SceneManager.time + time));
+        public bool IsInvoking(string methodName) => SceneManager.invokes.Any(i => i.target == this && i.method == methodName);
+        public void CancelInvoke(string methodName) => SceneManager.invokes.RemoveAll(i => i.target == this && i.method == methodName);
         public static void print(object message) => Debug.Log(message);
     }
 }

@@ -402,7 +402,7 @@ public class JobTests
         Assert.False(game.Panels[0].activeSelf);
         Assert.False(game.Controls[0].activeSelf);
         Assert.Equal(0, Time.timeScale);
-        Assert.Contains("interstitial", printed);
+        Assert.Single(printed.Split('\n'), line => line.Contains("interstitial"));
     }
 
     [Fact]
@@ -430,10 +430,10 @@ public class JobTests
         Open(1, ("Selectedlevel", 3));
         var game = Game;
         var manager = game.Levels[3].GetComponent<LevelManager1>();
-        Play("GameController Skip", "GameController StartGame", "enter", "wait 0.5");
+        Play("GameController Skip", "GameController StartGame", "enter", "wait 1.5");
         Assert.True(game.parkingslider.gameObject.activeSelf);
         Assert.InRange(game.parkingslider.fillAmount, 0.01f, 0.95f);
-        Play("wait 3");
+        Assert.Single(Printed("wait 3").Split('\n'), line => line.Contains("btn active"));
         Assert.False(game.parkingslider.gameObject.activeSelf);
         Assert.True(game.Helicopter[0].GetComponent<Rigidbody>().isKinematic);
         Assert.True(game.Controls[1].activeSelf);
@@ -470,7 +470,7 @@ public class JobTests
         Assert.True(game.bucketattached);
         Assert.Equal(new[] { false, false }, Shown(game.Controls));
         Assert.Equal(game.ropes[0].transform.position - new Vector3(0, 10, 0), rope.whatIsHangingFromTheRope.position);
-        Play("wait 3.4");
+        Play("GameController Pause", "wait 0.5", "GameController Resume", "wait 3.4");
         Assert.False(game.Panels[2].activeSelf);
         var printed = Printed("wait 0.2");
         Assert.True(game.Panels[2].activeSelf);
@@ -479,7 +479,7 @@ public class JobTests
         Assert.Equal("750", game.TotalScoretext.text);
         Assert.Equal((game.LevelsTime[2] - (int)game.Gametime).ToString(), game.TimeTakentext.text);
         Assert.Equal(3, PlayerPrefs.GetInt("Levelunlocked"));
-        Assert.Contains("interstitial", printed);
+        Assert.Single(printed.Split('\n'), line => line.Contains("interstitial"));
     }
 
     [Fact]
@@ -504,15 +504,18 @@ public class JobTests
         Assert.True(body.isKinematic);
         Play("GameController Skip", "GameController StartGame", "LevelManager2 StartGame");
         Assert.False(body.isKinematic);
-        Play("enter", "wait 3");
+        Play("enter", "wait 1.5");
+        Assert.False(game.Controls[1].activeSelf);
+        Play("wait 0.75");
         Assert.True(game.Controls[1].activeSelf);
         Assert.True(game.Cameras[1].activeSelf);
         Assert.False(game.Panels[2].activeSelf);
-        Play("RopeControllerRealisticNoSpring enabled false", "wait 3.4");
+        Play("RopeControllerRealisticNoSpring enabled false", "GameController Pause", "wait 0.5", "GameController Resume", "wait 3.4");
         Assert.NotNull(load.GetComponent<Rigidbody>());
         Assert.False(game.Panels[2].activeSelf);
         Play("wait 0.2");
         Assert.True(game.Panels[2].activeSelf);
+        Assert.Equal(4250, PlayerPrefs.GetInt("Score"));
     }
 
     [Fact]
