@@ -636,9 +636,9 @@ public class GameController : MonoBehaviour
 
         Panels[6].SetActive(false);
 
-        int a1 = (Levelno + 1) * 250;
-        PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + a1);
-        Scoretext.text = string.Empty + a1;
+        int reward = (Levelno + 1) * 250;
+        PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + reward);
+        Scoretext.text = string.Empty + reward;
 
 
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class Gizmopathscript : MonoBehaviour {
-    Transform theArray;
+    Transform pathRoot;
     public Color raycolor = Color.blue;
     public List<Transform> path_objs = new List<Transform>();
    
@@ -13,11 +13,11 @@ public class Gizmopathscript : MonoBehaviour {
     void OnDrawGizmos()
     {
         Gizmos.color = raycolor;
-        theArray =GetComponentInChildren<Transform>();
+        pathRoot =GetComponentInChildren<Transform>();
 
         path_objs.Clear();
 
-        foreach(Transform path_object in theArray)
+        foreach(Transform path_object in pathRoot)
         {
            
           
