@@ -1,5 +1,5 @@
-// One test for each job of JOBS.md, through the example's scenes and the player's typed commands,
-// then the rules and branches those jobs rest on.
+// One test for each thing the player can do, through the example's scenes and the typed commands,
+// then the rules and branches those rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,9 +11,9 @@ using Xunit;
 // The engine's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.DeleteAll();
         Scenes.Register();
@@ -48,7 +48,7 @@ public class JobTests
     static bool[] Shown(GameObject[] objects) => objects.Select(o => o.activeSelf).ToArray();
 
     [Fact]
-    public void G13_FlightButtonsWriteTheirValues()
+    public void FlightButtonsWriteTheirValues()
     {
         Open(1);
         Play("GameController Skip", "GameController StartGame");
@@ -71,7 +71,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M1_OpenMenu()
+    public void OpenMenu()
     {
         Open(0, ("Score", 500), ("Levelunlocked", 6), ("Sound", 0));
         var menu = Menu;
@@ -94,7 +94,7 @@ public class JobTests
     [InlineData(9, 1)]
     [InlineData(14, 2)]
     [InlineData(15, 0)]
-    public void M1_LevelPageFollowsSelectedLevel(int level, int page)
+    public void LevelPageFollowsSelectedLevel(int level, int page)
     {
         Open(0, ("Selectedlevel", level));
         Play("Mainmenu play", "Mainmenu vehicleselect");
@@ -102,7 +102,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M2_PlayShowsTheSavedHelicopter()
+    public void PlayShowsTheSavedHelicopter()
     {
         Open(0, ("Vehicle", 1));
         var menu = Menu;
@@ -117,7 +117,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M3_HelicoptersWrapAtBothEnds()
+    public void HelicoptersWrapAtBothEnds()
     {
         Open(0);
         var menu = Menu;
@@ -128,7 +128,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M4_BuyAHelicopter()
+    public void BuyAHelicopter()
     {
         Open(0, ("Score", 2000));
         var menu = Menu;
@@ -140,7 +140,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M4_BuyWithTooLittleScore()
+    public void BuyWithTooLittleScore()
     {
         Open(0, ("Score", 100));
         var menu = Menu;
@@ -155,7 +155,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M5_ChooseTheHelicopter()
+    public void ChooseTheHelicopter()
     {
         Open(0, ("Selectedlevel", 12));
         var menu = Menu;
@@ -168,7 +168,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M6_LevelPagesWrapAtBothEnds()
+    public void LevelPagesWrapAtBothEnds()
     {
         Open(0);
         var menu = Menu;
@@ -179,7 +179,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M7_PickALevel()
+    public void PickALevel()
     {
         Open(0);
         var menu = Menu;
@@ -194,7 +194,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M8_BackFromHelicopterAndLevelChoice()
+    public void BackFromHelicopterAndLevelChoice()
     {
         Open(0);
         var menu = Menu;
@@ -207,7 +207,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M9_SettingsAndControls()
+    public void SettingsAndControls()
     {
         Open(0);
         var menu = Menu;
@@ -224,7 +224,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M10_SoundOnAndOff()
+    public void SoundOnAndOff()
     {
         Open(0);
         var menu = Menu;
@@ -246,7 +246,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M10_ClicksAreSilentWhileSoundIsOff()
+    public void ClicksAreSilentWhileSoundIsOff()
     {
         Open(0, ("Sound", 0), ("Score", 5000));
         var menu = Menu;
@@ -261,7 +261,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M11_ExitConfirmation()
+    public void ExitConfirmation()
     {
         Open(0);
         var menu = Menu;
@@ -283,7 +283,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M12_StoreLinks()
+    public void StoreLinks()
     {
         Open(0);
         var menu = Menu;
@@ -293,7 +293,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M13_RewardPaysOnce()
+    public void RewardPaysOnce()
     {
         Open(0, ("Score", 100), ("rewardvdo", 1));
         Play("wait 0.5");
@@ -306,7 +306,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M14_WatchVideoAndLeaderboardClick()
+    public void WatchVideoAndLeaderboardClick()
     {
         foreach (var button in new[] { "Watchvideo", "Leaderboard" })
         {
@@ -318,7 +318,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G1_LevelStart()
+    public void LevelStart()
     {
         Open(1, ("Selectedlevel", 5), ("Vehicle", 2));
         var game = Game;
@@ -337,7 +337,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G2_IntroEndsOrIsSkipped()
+    public void IntroEndsOrIsSkipped()
     {
         Open(1);
         var game = Game;
@@ -356,7 +356,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G3_StartGame()
+    public void StartGame()
     {
         Open(1, ("Selectedlevel", 2));
         var game = Game;
@@ -377,7 +377,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G4_Dashboard()
+    public void Dashboard()
     {
         Open(1);
         var game = Game;
@@ -392,7 +392,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G5_TimeOut()
+    public void TimeOut()
     {
         Open(1);
         var game = Game;
@@ -406,7 +406,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G6_PauseAndResume()
+    public void PauseAndResume()
     {
         Open(1);
         var game = Game;
@@ -425,7 +425,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G7_Landing()
+    public void Landing()
     {
         Open(1, ("Selectedlevel", 3));
         var game = Game;
@@ -446,7 +446,7 @@ public class JobTests
     [InlineData(1)]
     [InlineData(2)]
     [InlineData(16)]
-    public void G7_LeavingEarlyStopsTheFill(int level)
+    public void LeavingEarlyStopsTheFill(int level)
     {
         Open(1, ("Selectedlevel", level));
         var game = Game;
@@ -460,7 +460,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G8_Rescue()
+    public void Rescue()
     {
         Open(1, ("Selectedlevel", 2), ("Levelunlocked", 2));
         var game = Game;
@@ -483,7 +483,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G8_ReplayingAnOlderLevelUnlocksNothing()
+    public void ReplayingAnOlderLevelUnlocksNothing()
     {
         Open(1, ("Selectedlevel", 2), ("Levelunlocked", 5));
         Land();
@@ -493,7 +493,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G9_CarryAndDrop()
+    public void CarryAndDrop()
     {
         Open(1, ("Selectedlevel", 16));
         var game = Game;
@@ -519,7 +519,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G10_RestartMainMenuAndNext()
+    public void RestartMainMenuAndNext()
     {
         Open(1, ("Selectedlevel", 3));
         var game = Game;
@@ -534,7 +534,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G10_NextStaysOnTheLastLevel()
+    public void NextStaysOnTheLastLevel()
     {
         Open(1, ("Selectedlevel", 16));
         Play("GameController Next");
@@ -542,7 +542,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G11_WaterBucket()
+    public void WaterBucket()
     {
         Open(1, ("Vehicle", 1));
         var game = Game;
@@ -553,7 +553,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G12_Effects()
+    public void Effects()
     {
         Open(1, ("Selectedlevel", 4));
         var emitter = Game.Levels[4].transform.GetChild(1).GetChild(0).GetComponent<EllipsoidParticleEmitter>();
@@ -564,7 +564,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G14_PathGizmos()
+    public void PathGizmos()
     {
         Open(1);
         var points = Host.Script("Gizmopathscript").transform.Cast<Transform>().Select(t => t.position).ToList();
